@@ -41,7 +41,7 @@ namespace GalvaLin
        
             tbAnnField.Text = pubMap.Field_LabelOfAnno;
             tbFieldVert.Text = pubMap.Field_AlignOfAnno;
-            tbFieldRotate.Text = pubMap.Field_AlignOfAnno;
+            tbFieldRotate.Text = pubMap.Field_AngleOfAnno;
 
             pDefaultSym = pubMap.Symbol_pDefAnno;
             UpdateFontLabel(pDefaultSym);
@@ -120,7 +120,7 @@ namespace GalvaLin
         {
             pubMap.Field_LabelOfAnno = tbAnnField.Text;
             pubMap.Field_AlignOfAnno = tbFieldVert.Text;
-            pubMap.Field_AlignOfAnno = tbFieldRotate.Text;
+            pubMap.Field_AngleOfAnno = tbFieldRotate.Text;
             pubMap.Symbol_pDefAnno = pDefaultSym;
 
         }
