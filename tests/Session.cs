@@ -25,7 +25,6 @@ namespace GalvaLin.Tests
         public readonly List<string> Messages = new List<string>();
         readonly AddIn addIn;
         readonly List<string> failures = new List<string>();
-        StringWriter output = new StringWriter();
 
         /// <summary>Each file is a name and its text, e.g. ("Cities.csv", Fields + "...").</summary>
         public Session(params (string name, string text)[] files)
@@ -63,7 +62,7 @@ namespace GalvaLin.Tests
             var handlers = new Queue<Action<Form>>(dialogs);
             var seen = new HashSet<Form>();
             TextWriter console = Console.Out;
-            output = new StringWriter();
+            var output = new StringWriter();
             Console.SetOut(output);
             string outcome;
             using (var timer = new Timer { Interval = 20 })
@@ -128,7 +127,7 @@ namespace GalvaLin.Tests
             return form =>
             {
                 fill((T)form);
-                Press(form, form is DlgAnno || form.Controls.Find("buttonOK", true).Any() ? "buttonOK" : "OK");
+                Press(form, form.Controls.Find("buttonOK", true).Any() ? "buttonOK" : "OK");
             };
         }
     }
