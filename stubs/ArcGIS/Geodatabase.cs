@@ -127,9 +127,10 @@ namespace ESRI.ArcGIS.Geodatabase
     public class Workspace : IWorkspace, IFeatureWorkspace, IWorkspaceEdit, IWorkspaceExtensionManager
     {
         const string RepresentationExtension = "{FD05270A-8E0B-4823-9DEE-F149347C32B6}";
-        readonly RepresentationWorkspaceExtension representations = new RepresentationWorkspaceExtension();
 
         internal bool IsBeingEdited { get; private set; }
+
+        internal RepresentationWorkspaceExtension Representations { get; } = new RepresentationWorkspaceExtension();
 
         public void StartEditing(bool withUndoRedo) { IsBeingEdited = true; }
 
@@ -141,7 +142,7 @@ namespace ESRI.ArcGIS.Geodatabase
 
         public object FindExtension(UID extensionClsid)
         {
-            return string.Equals(extensionClsid.Value as string, RepresentationExtension, StringComparison.OrdinalIgnoreCase) ? representations : null;
+            return string.Equals(extensionClsid.Value as string, RepresentationExtension, StringComparison.OrdinalIgnoreCase) ? Representations : null;
         }
     }
 

@@ -22,9 +22,7 @@ namespace ESRI.ArcGIS.Geoprocessor
             var featureClass = drop.in_features as IFeatureClass;
             if (featureClass == null)
                 throw new COMException("DropRepresentation: in_features is not a feature class.");
-            var workspace = (IWorkspaceExtensionManager)((IDataset)featureClass).Workspace;
-            var extension = (RepresentationWorkspaceExtension)workspace.FindExtension(new UIDClass { Value = "{FD05270A-8E0B-4823-9DEE-F149347C32B6}" });
-            extension.Drop(featureClass, drop.representation as string);
+            ((Workspace)((IDataset)featureClass).Workspace).Representations.Drop(featureClass, drop.representation as string);
             return null;
         }
     }
