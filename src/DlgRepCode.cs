@@ -33,6 +33,7 @@ namespace GalvaLin
                 // the list is selected.
                 if (strFont == pubMap.Symbol_pDefRep) { iInstalled = index; }
             }
+            pIFC.Dispose();
             cbFieldFont.SelectedIndex = iInstalled; 
             tbRepField.Text = pubMap.Field_CodeOfRep;
             tbFieldAngle.Text = pubMap.Field_AngleOfRep;

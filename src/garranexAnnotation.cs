@@ -603,8 +603,7 @@ namespace GalvaLin
                 if ((pGFLyr.Valid == true) && (pGFLyr.Visible == true))
                 {
                     IFeatureClass pFClass = pGFLyr.FeatureClass;
-                    // A greater-than-0 test means a label field at index 0 is treated as absent.
-                    if (pFClass.FindField(strAnnoField) > 0)
+                    if (pFClass.FindField(strAnnoField) >= 0)
                     {
                         // The engine is chosen by substring match on the combo text, the same rule
                         // ChangeMaplexEngine uses.
@@ -616,8 +615,9 @@ namespace GalvaLin
                         {
                             LabelLayer_Basic(pGFLyr, strAnnoField, strVertField, strRotationField);
                         }
-                        // Symbols are hidden on every labeled layer, whichever engine is chosen.
-                        HideAnnotationSymbol(pGFLyr);
+                        // Point symbols are hidden on every labeled point layer, whichever engine is chosen.
+                        if (pFClass.ShapeType == esriGeometryType.esriGeometryPoint)
+                            HideAnnotationSymbol(pGFLyr);
                         pGFLyr.DisplayAnnotation = true;
                         annotationCount++;
                     }
@@ -680,38 +680,42 @@ namespace GalvaLin
                 pStatusBar.PlayProgressAnimation(true);
 
                 // Drawing and events are held back while many layers change, then released below
-                // before the refresh.
+                // before the refresh, also when a step throws.
                 pMap.DelayDrawing(true);
                 pMap.DelayEvents(true);
-
-                m_pDefaultSym = dlg.pDefaultSym;
-                string strScale = dlg.cmbScale.Text;
-                string strScalevalue = "1";
-                // Takes the text after the colon, e.g. "1:10000" gives 10000; text without a colon
-                // keeps a scale of 1.
-                int posIndex = strScale.IndexOf(":");
-                if (posIndex > 0)
+                try
                 {
-                    strScalevalue = strScale.Substring(posIndex + 1);
+                    m_pDefaultSym = dlg.pDefaultSym;
+                    string strScale = dlg.cmbScale.Text;
+                    string strScalevalue = "1";
+                    // Takes the text after the colon, e.g. "1:10000" gives 10000; text without a colon
+                    // keeps a scale of 1.
+                    int posIndex = strScale.IndexOf(":");
+                    if (posIndex > 0)
+                    {
+                        strScalevalue = strScale.Substring(posIndex + 1);
+                    }
+                    // A non-numeric value throws here.
+                    pMap.ReferenceScale = Convert.ToDouble(strScalevalue);
+
+                    string strLabelEngine = dlg.cmbEngine.Text;
+                    ChangeMaplexEngine(pMap, strLabelEngine);
+
+                    string strAnnoField = dlg.tbAnnField.Text;
+                    string strVertField = dlg.tbFieldVert.Text;
+                    string strRotationField = dlg.tbFieldRotate.Text;
+
+                    AnnotationAllLayers(pMap, strLabelEngine, strAnnoField, strVertField, strRotationField);
                 }
-                // A non-numeric value throws here, and the delayed drawing is then never released.
-                pMap.ReferenceScale = Convert.ToDouble(strScalevalue);
+                finally
+                {
+                    pMap.DelayEvents(false);
+                    pMap.DelayDrawing(false);
+                    ArcMap.Document.ActiveView.Refresh();
 
-                string strLabelEngine = dlg.cmbEngine.Text;
-                ChangeMaplexEngine(pMap, strLabelEngine);
-
-                string strAnnoField = dlg.tbAnnField.Text;
-                string strVertField = dlg.tbFieldVert.Text;
-                string strRotationField = dlg.tbFieldRotate.Text;
-
-                AnnotationAllLayers(pMap, strLabelEngine, strAnnoField, strVertField, strRotationField);
-
-                pMap.DelayEvents(false);
-                pMap.DelayDrawing(false);
-                ArcMap.Document.ActiveView.Refresh();
-
-                pStatusBar.PlayProgressAnimation(false);
-                pStatusBar.ProgressAnimation.Hide();
+                    pStatusBar.PlayProgressAnimation(false);
+                    pStatusBar.ProgressAnimation.Hide();
+                }
                 pStatusBar.set_Message(0, "完成自动注释");
             }
         }

@@ -15,8 +15,8 @@ namespace GalvaLin
 
         protected override void OnClick()
         {
-            DlgAbout dlg = new DlgAbout();
-            dlg.ShowDialog();
+            using (DlgAbout dlg = new DlgAbout())
+                dlg.ShowDialog();
         }
         protected override void OnUpdate()
         {

@@ -32,8 +32,9 @@ namespace GalvaLin
                     IGeoFeatureLayer pGFLyr = pLayer as IGeoFeatureLayer;
                     IFeatureClass pFC = pGFLyr.FeatureClass;
                     // Counts with a null filter, so a layer with only filtered-out rows is still
-                    // kept unless its class is truly empty.
-                    if (pFC.FeatureCount(null) <= 0)
+                    // kept unless its class is truly empty. A layer whose data source is broken
+                    // has no feature class and is kept.
+                    if (pFC != null && pFC.FeatureCount(null) <= 0)
                     {
                         // Deleting during enumeration relies on the enumerator tolerating removal
                         // of the current layer.

@@ -40,18 +40,25 @@ namespace GalvaLin
         pSB.PlayProgressAnimation(true);
         pMap.DelayDrawing(true);
         pMap.DelayEvents(true);
-        string pPathAVL = pForm.tbPathAvl.Text;
-        RenderAllLayersAVL(pMap, pPathAVL);
-        pMap.DelayEvents(false);
-        pMap.DelayDrawing(false);
-        ArcMap.Document.UpdateContents();
-        ArcMap.Document.ActiveView.Refresh();
-        pSB.PlayProgressAnimation(false);
-        pSB.ProgressAnimation.Hide();
+        try
+        {
+          string pPathAVL = pForm.tbPathAvl.Text;
+          RenderAllLayersAVL(pMap, pPathAVL);
+        }
+        finally
+        {
+          pMap.DelayEvents(false);
+          pMap.DelayDrawing(false);
+          ArcMap.Document.UpdateContents();
+          ArcMap.Document.ActiveView.Refresh();
+          pSB.PlayProgressAnimation(false);
+          pSB.ProgressAnimation.Hide();
+        }
         pSB.set_Message(0, "完成样式配置");
 
 
       }
+      pForm.Dispose();
 
 		}
     protected override void OnUpdate()
@@ -72,11 +79,11 @@ namespace GalvaLin
     private void RenderLayerWithAVL(IGeoFeatureLayer pGFLyr, string pathOfAVL)
     {
       IAVObjectConverter pObjectConverter = new AVObjectConverterClass();
-      pObjectConverter.ReadObjects(pathOfAVL);
-      pObjectConverter.Reset();
       //获取图例 
       try
       {
+        pObjectConverter.ReadObjects(pathOfAVL);
+        pObjectConverter.Reset();
         IAVObject pAvObjLegend = pObjectConverter.NextObject();
         while (pAvObjLegend != null && pAvObjLegend.Type != "Legend")
         { 

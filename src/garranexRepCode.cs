@@ -44,26 +44,30 @@ namespace GalvaLin
                 pSB.PlayProgressAnimation(true);
 
                 // Drawing and events are held back while every layer's renderer is replaced, then
-                // released in reverse order before one refresh.
+                // released in reverse order before one refresh, also when a step throws.
                 pMap.DelayDrawing(true);
                 pMap.DelayEvents(true);
+                try
+                {
+                    string sRepFont = dlg.cbFieldFont.Text;
+                    string sRepField = dlg.tbRepField.Text;
+                    string sRotateField = dlg.tbFieldAngle.Text;
 
-                string sRepFont = dlg.cbFieldFont.Text;
-                string sRepField = dlg.tbRepField.Text;
-                string sRotateField = dlg.tbFieldAngle.Text;
+                    RenderAllLayersCode(pMap, sRepFont, sRepField, sRotateField);
+                }
+                finally
+                {
+                    pMap.DelayEvents(false);
+                    pMap.DelayDrawing(false);
 
-                RenderAllLayersCode(pMap, sRepFont, sRepField, sRotateField);
+                    // UpdateContents rebuilds the table of contents so the new unique-value legends
+                    // show up.
+                    ArcMap.Document.UpdateContents();
+                    ArcMap.Document.ActiveView.Refresh();
 
-                pMap.DelayEvents(false);
-                pMap.DelayDrawing(false);
-
-                // UpdateContents rebuilds the table of contents so the new unique-value legends
-                // show up.
-                ArcMap.Document.UpdateContents();
-                ArcMap.Document.ActiveView.Refresh();
-
-                pSB.PlayProgressAnimation(false);
-                pSB.ProgressAnimation.Hide();
+                    pSB.PlayProgressAnimation(false);
+                    pSB.ProgressAnimation.Hide();
+                }
                 pSB.set_Message(0, "完成样式配置");
             }
         }
@@ -114,7 +118,10 @@ namespace GalvaLin
             string sLegendCode = string.Empty;
             int iLegendCode = pGFLyr.FeatureClass.FindField(strLegendCode);
             if (-1 == iLegendCode)
+            {
+                System.Runtime.InteropServices.Marshal.ReleaseComObject(pFeatCur);
                 return false;
+            }
             try
             {
                 while ((pFeat = pFeatCur.NextFeature()) != null)
@@ -224,7 +231,10 @@ namespace GalvaLin
             string sLegendCode = string.Empty;
             int iLegendCode = pGFLyr.FeatureClass.FindField(strLegendCode);
             if (-1 == iLegendCode)
+            {
+                System.Runtime.InteropServices.Marshal.ReleaseComObject(pFeatCur);
                 return false;
+            }
             try
             {
                 while ((pFeat = pFeatCur.NextFeature()) != null)
@@ -329,7 +339,10 @@ namespace GalvaLin
             string sLegendCode = string.Empty;
             int iLegendCode = pGFLyr.FeatureClass.FindField(strLegendCode);
             if (iLegendCode == -1)
+            {
+                System.Runtime.InteropServices.Marshal.ReleaseComObject(pFeatCur);
                 return false;
+            }
             try
             {
                 while ((pFeat = pFeatCur.NextFeature()) != null)

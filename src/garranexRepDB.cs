@@ -77,29 +77,36 @@ namespace GalvaLin
             int ruleIDIndex = pRepClass.RuleIDFieldIndex;
             IFeatureCursor featureUpdateCursor = pRepClass.FeatureClass.Update(null, false);
             IFeature feature = null;
-            while ((feature = featureUpdateCursor.NextFeature()) != null)
+            // A value that is not a number throws; the cursor and the edit session are still ended.
+            try
             {
-                int id = 0;
-                IRepresentationRule curRule = null;
-                pRepresentationRules.Reset();
-                pRepresentationRules.Next(out id, out curRule);
-
-                while (curRule != null)
+                while ((feature = featureUpdateCursor.NextFeature()) != null)
                 {
-                    double curRuleValue = Convert.ToDouble(pRepresentationRules.get_Name(id));
-                    if (curRuleValue >= Convert.ToDouble(feature.get_Value(feature.Fields.FindField(classBreakFieldName)).ToString()))
-                    {
-                        feature.set_Value(ruleIDIndex, id);
-                        break;
-                    }
+                    int id = 0;
+                    IRepresentationRule curRule = null;
+                    pRepresentationRules.Reset();
                     pRepresentationRules.Next(out id, out curRule);
-                }
-                featureUpdateCursor.UpdateFeature(feature);
-            }
-            System.Runtime.InteropServices.Marshal.FinalReleaseComObject(featureUpdateCursor);
 
-            pWorkspaceEdit.StopEditOperation();
-            pWorkspaceEdit.StopEditing(true);
+                    while (curRule != null)
+                    {
+                        double curRuleValue = Convert.ToDouble(pRepresentationRules.get_Name(id));
+                        if (curRuleValue >= Convert.ToDouble(feature.get_Value(feature.Fields.FindField(classBreakFieldName)).ToString()))
+                        {
+                            feature.set_Value(ruleIDIndex, id);
+                            break;
+                        }
+                        pRepresentationRules.Next(out id, out curRule);
+                    }
+                    featureUpdateCursor.UpdateFeature(feature);
+                }
+            }
+            finally
+            {
+                System.Runtime.InteropServices.Marshal.FinalReleaseComObject(featureUpdateCursor);
+
+                pWorkspaceEdit.StopEditOperation();
+                pWorkspaceEdit.StopEditing(true);
+            }
         }
 
         /// <summary>
@@ -157,7 +164,7 @@ namespace GalvaLin
                 // Create a new representation rule and store the representation class.
                 string m_strFix=this.m_strFixRep.Length>0? this.m_strFixRep : "_R";
                 
-                // A layer with no renderer gets an empty representation renderer.
+                // A layer with no renderer, or with a renderer of another type, keeps its renderer.
                 if (pGeoFeatureLayer.Renderer != null)
                 {
                     if (pGeoFeatureLayer.Renderer is ISimpleRenderer)
@@ -267,7 +274,8 @@ namespace GalvaLin
             catch (Exception ex)
             { System.Windows.Forms.MessageBox.Show(ex.Message); }
             
-            return pRepRender;
+            // Null, so that the layer keeps its renderer, when no representation class was stored.
+            return pRepRender.RepresentationClass != null ? pRepRender : null;
         }
 
         private void ConvertRenderLayers(IMap pMap)
@@ -288,47 +296,54 @@ namespace GalvaLin
             pProgDialog.Title = "保存制图表达信息";
             pProgDialog.Animation = esriProgressAnimationTypes.esriProgressSpiral;
 
-            // enumerate the layers
-            // Create a new UID specifying that we want only FeatureLayers to be provided
-            UID uid = new UIDClass();
-            uid.Value = "{E156D7E5-22AF-11D3-9F99-00C04F6BC78E}";
-
-            // true makes the search recurse, so layers inside group layers are included.
-            IEnumLayer pEnumLayer = pMap.get_Layers(uid, true);
-            pEnumLayer.Reset();
-            ILayer pLayer = null;
-            while ((pLayer = pEnumLayer.Next()) != null)
+            try
             {
-                IGeoFeatureLayer pGeoFeatureLayer = pLayer as IGeoFeatureLayer;
-                // Invalid or hidden layers are skipped and do not advance the progressor.
-                if (pGeoFeatureLayer.Valid && pGeoFeatureLayer.Visible)
+                // enumerate the layers
+                // Create a new UID specifying that we want only FeatureLayers to be provided
+                UID uid = new UIDClass();
+                uid.Value = "{E156D7E5-22AF-11D3-9F99-00C04F6BC78E}";
+
+                // true makes the search recurse, so layers inside group layers are included.
+                IEnumLayer pEnumLayer = pMap.get_Layers(uid, true);
+                pEnumLayer.Reset();
+                ILayer pLayer = null;
+                while ((pLayer = pEnumLayer.Next()) != null)
                 {
-                    IFeatureClass pFeatureClass = pGeoFeatureLayer.FeatureClass;
-                    IFeatureWorkspace pFeatureWorkspace = ((IDataset)pFeatureClass).Workspace as IFeatureWorkspace;
-                    IWorkspaceExtensionManager pWkspExtMgr = pFeatureWorkspace as IWorkspaceExtensionManager;
-
-                    UID m_RepExtClsid = new UIDClass();
-                    m_RepExtClsid.Value = "{FD05270A-8E0B-4823-9DEE-F149347C32B6}";
-                    IRepresentationWorkspaceExtension pRepWksExt = pWkspExtMgr.FindExtension(m_RepExtClsid) 
-                        as IRepresentationWorkspaceExtension;
-
-                    // Classes that already have representations are left alone, so running the
-                    // button twice adds no duplicate classes.
-                    if (!pRepWksExt.get_FeatureClassHasRepresentations(pFeatureClass))
+                    IGeoFeatureLayer pGeoFeatureLayer = pLayer as IGeoFeatureLayer;
+                    // Invalid or hidden layers are skipped and do not advance the progressor.
+                    if (pGeoFeatureLayer.Valid && pGeoFeatureLayer.Visible)
                     {
-                        // call the represnetation function
-                        IRepresentationRenderer pRepRender = 
-                            Rerder2RepresentationRenderer(pFeatureWorkspace, pGeoFeatureLayer, pRepWksExt);
-                        if (pRepRender != null) { pGeoFeatureLayer.Renderer = (IFeatureRenderer)pRepRender; }
-                    }
+                        IFeatureClass pFeatureClass = pGeoFeatureLayer.FeatureClass;
+                        IFeatureWorkspace pFeatureWorkspace = ((IDataset)pFeatureClass).Workspace as IFeatureWorkspace;
+                        IWorkspaceExtensionManager pWkspExtMgr = pFeatureWorkspace as IWorkspaceExtensionManager;
 
-                    pStepProgressor.Step();
+                        UID m_RepExtClsid = new UIDClass();
+                        m_RepExtClsid.Value = "{FD05270A-8E0B-4823-9DEE-F149347C32B6}";
+                        IRepresentationWorkspaceExtension pRepWksExt = pWkspExtMgr.FindExtension(m_RepExtClsid) 
+                            as IRepresentationWorkspaceExtension;
+
+                        // Classes that already have representations are left alone, so running the
+                        // button twice adds no duplicate classes. A workspace without the extension,
+                        // such as a shapefile folder, holds none and is skipped.
+                        if (pRepWksExt != null && !pRepWksExt.get_FeatureClassHasRepresentations(pFeatureClass))
+                        {
+                            // call the represnetation function
+                            IRepresentationRenderer pRepRender = 
+                                Rerder2RepresentationRenderer(pFeatureWorkspace, pGeoFeatureLayer, pRepWksExt);
+                            if (pRepRender != null) { pGeoFeatureLayer.Renderer = (IFeatureRenderer)pRepRender; }
+                        }
+
+                        pStepProgressor.Step();
+                    }
                 }
             }
-            pStepProgressor = null;
-            pProgDialog.HideDialog();
-            pProgDialog = null;
-            System.Runtime.InteropServices.Marshal.FinalReleaseComObject(pProgFact);
+            finally
+            {
+                pStepProgressor = null;
+                pProgDialog.HideDialog();
+                pProgDialog = null;
+                System.Runtime.InteropServices.Marshal.FinalReleaseComObject(pProgFact);
+            }
         }
 
         #endregion
@@ -339,18 +354,23 @@ namespace GalvaLin
 
         /// <summary>
         /// Drawing and events stay delayed while layers are converted, then they are released in
-        /// reverse order and the table of contents and view are refreshed once.
+        /// reverse order, also when the conversion throws, and the table of contents and view are
+        /// refreshed once.
         /// </summary>
         protected override void OnClick()
         {
             IMap pMap = ArcMap.Document.FocusMap;
             pMap.DelayDrawing(true);
             pMap.DelayEvents(true);
-       
-            ConvertRenderLayers(pMap);
-
-            pMap.DelayEvents(false);
-            pMap.DelayDrawing(false);
+            try
+            {
+                ConvertRenderLayers(pMap);
+            }
+            finally
+            {
+                pMap.DelayEvents(false);
+                pMap.DelayDrawing(false);
+            }
 
             ArcMap.Document.UpdateContents();
             ArcMap.Document.ActiveView.Refresh();

@@ -33,7 +33,8 @@ namespace GalvaLin
             IRepresentationWorkspaceExtension pRepWksExt = pWkspExtMgr.FindExtension(m_RepExtClsid) as
                 IRepresentationWorkspaceExtension;
 
-            if (pRepWksExt.get_FeatureClassHasRepresentations(pFeatureClass))
+            // A workspace without the extension, such as a shapefile folder, holds no representations.
+            if (pRepWksExt != null && pRepWksExt.get_FeatureClassHasRepresentations(pFeatureClass))
             {
                 IEnumDatasetName pEnumRepNames = pRepWksExt.get_FeatureClassRepresentationNames(pFeatureClass);
                 pEnumRepNames.Reset();
@@ -78,19 +79,25 @@ namespace GalvaLin
             IEnumLayer pEnumLayer = pMap.get_Layers(uid, true);
             pEnumLayer.Reset();
             ILayer pLayer = null;
-            while ((pLayer = pEnumLayer.Next()) != null)
+            try
             {
-                IGeoFeatureLayer pGeoFeatureLayer = pLayer as IGeoFeatureLayer;
-                if (pGeoFeatureLayer.Valid && pGeoFeatureLayer.Visible)
+                while ((pLayer = pEnumLayer.Next()) != null)
                 {
-                    // The status bar shows each layer's name after its drop is attempted, whatever
-                    // the result.
-                    RemoveRepresentation(pGeoFeatureLayer.FeatureClass);
-                    pStatusBar.set_Message(0, pGeoFeatureLayer.Name);
+                    IGeoFeatureLayer pGeoFeatureLayer = pLayer as IGeoFeatureLayer;
+                    if (pGeoFeatureLayer.Valid && pGeoFeatureLayer.Visible)
+                    {
+                        // The status bar shows each layer's name after its drop is attempted, whatever
+                        // the result.
+                        RemoveRepresentation(pGeoFeatureLayer.FeatureClass);
+                        pStatusBar.set_Message(0, pGeoFeatureLayer.Name);
+                    }
                 }
             }
-            pAnimationProgressor.Stop();
-            pAnimationProgressor.Hide();
+            finally
+            {
+                pAnimationProgressor.Stop();
+                pAnimationProgressor.Hide();
+            }
             pStatusBar.set_Message(0, "图示表达信息存储完毕！");
         }
 
@@ -101,19 +108,23 @@ namespace GalvaLin
         }
 
         /// <summary>
-        /// Drawing and events stay delayed during the drops, then they are released and the view is
-        /// refreshed once.
+        /// Drawing and events stay delayed during the drops, then they are released, also when a
+        /// drop throws, and the view is refreshed once.
         /// </summary>
         protected override void OnClick()
         {
             IMap pMap = ArcMap.Document.FocusMap;
             pMap.DelayDrawing(true);
             pMap.DelayEvents(true);
-
-            DropLayersRepresetation(pMap);
-
-            pMap.DelayEvents(false);
-            pMap.DelayDrawing(false);
+            try
+            {
+                DropLayersRepresetation(pMap);
+            }
+            finally
+            {
+                pMap.DelayEvents(false);
+                pMap.DelayDrawing(false);
+            }
 
             ArcMap.Document.UpdateContents();
             ArcMap.Document.ActiveView.Refresh();

@@ -40,22 +40,26 @@ namespace GalvaLin
                 pSB.PlayProgressAnimation(true);
 
                 // Drawing and events are held back during the bulk renderer change and released
-                // before one refresh.
+                // before one refresh, also when a step throws.
                 pMap.DelayDrawing(true);
                 pMap.DelayEvents(true);
+                try
+                {
+                    string StyleName = dlg.tbFieldStyle.Text;
+                    string StylePath = dlg.tbStylePath.Text;
+                    RenderAllLayersStyle(pMap, StyleName, StylePath);
+                }
+                finally
+                {
+                    pMap.DelayEvents(false);
+                    pMap.DelayDrawing(false);
 
-                string StyleName = dlg.tbFieldStyle.Text;
-                string StylePath = dlg.tbStylePath.Text;
-                RenderAllLayersStyle(pMap, StyleName, StylePath);
+                    ArcMap.Document.UpdateContents();
+                    ArcMap.Document.ActiveView.Refresh();
 
-                pMap.DelayEvents(false);
-                pMap.DelayDrawing(false);
-
-                ArcMap.Document.UpdateContents();
-                ArcMap.Document.ActiveView.Refresh();
-
-                pSB.PlayProgressAnimation(false);
-                pSB.ProgressAnimation.Hide();
+                    pSB.PlayProgressAnimation(false);
+                    pSB.ProgressAnimation.Hide();
+                }
                 pSB.set_Message(0, "完成样式配置");
             }
         }
@@ -128,7 +132,10 @@ namespace GalvaLin
             int iLegendCode = pGFLyr.FeatureClass.FindField(StyleName);
             // A missing field returns false so that the layer is not counted.
             if (iLegendCode == -1)
+            {
+                System.Runtime.InteropServices.Marshal.ReleaseComObject(pFeatCur);
                 return false;
+            }
             try
             {
                 string strGalleryClassName;

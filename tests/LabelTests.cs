@@ -35,7 +35,7 @@ namespace GalvaLin.Tests
         }
 
         [Fact]
-        public void StandardEngineLabelsByOrientationElseRotationAndHidesSymbols()
+        public void StandardEngineLabelsByOrientationElseRotationAndHidesPointSymbols()
         {
             var session = ThreeLayers();
 
@@ -51,10 +51,10 @@ namespace GalvaLin.Tests
             Assert.Contains("'Default', where '', expression [LANTEREX_LABEL]", Labels(session, "Lakes"));
             Assert.Contains("esriAroundPoint (above 0/0/1", Labels(session, "Lakes"));
             foreach (string layer in new[] { "Cities", "Lakes", "Roads" })
-            {
                 Assert.True(session.Layer(layer).DisplayAnnotation);
-                Assert.Contains("character 32, size 1, angle 0, no colour", session.Layer(layer).Renderer.ToString());
-            }
+            Assert.Contains("character 32, size 1, angle 0, no colour", session.Layer("Cities").Renderer.ToString());
+            Assert.Contains("symbol SimpleFill", session.Layer("Lakes").Renderer.ToString());
+            Assert.Contains("symbol SimpleLine", session.Layer("Roads").Renderer.ToString());
             Assert.Equal(5000, session.Map.ReferenceScale);
             Assert.Equal("Standard Label Engine", session.Map.AnnotationEngine.Name);
             Assert.EndsWith("status: 完成自动注释\n", session.Output);
@@ -147,7 +147,7 @@ namespace GalvaLin.Tests
         }
 
         [Fact]
-        public void LabelFieldThatNoLayerHasIsReported()
+        public void LabelFieldThatNoLayerHasIsReportedAndABadScaleReleasesTheMap()
         {
             var session = ThreeLayers();
 
@@ -156,6 +156,9 @@ namespace GalvaLin.Tests
             Assert.Equal(new[] { "所有可标注图层中均未发现待标注字段[NOPE]！" }, session.Messages);
             Assert.False(session.Layer("Cities").DisplayAnnotation);
             Assert.Equal("", Labels(session, "Cities"));
+
+            Assert.Contains("FormatException", session.Click("garranexAnnotation", Session.Ok<DlgAnno>(d => d.cmbScale.Text = "1:abc")));
+            Assert.DoesNotContain("delayed", session.Print());
         }
     }
 }

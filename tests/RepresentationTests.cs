@@ -9,7 +9,7 @@ namespace GalvaLin.Tests
         [Fact]
         public void DBStoresEachVisibleLayersRendererOnceAndDeleteDropsIt()
         {
-            var session = Session.WithLayers("Cities\nNAME,SHAPE\nA,POINT\nB,POINT", "Roads\nNAME,SHAPE\nC,POLYLINE");
+            var session = Session.WithLayers("Cities\nNAME,SHAPE\nA,POINT\nB,POINT", "Roads\nNAME,SHAPE\nC,POLYLINE", "shp/Parcels\nNAME,SHAPE\nD,POLYGON");
             session.Layer("Roads").Visible = false;
             ((ISimpleRenderer)session.Layer("Cities").Renderer).Label = "城市";
 
@@ -22,15 +22,19 @@ namespace GalvaLin.Tests
                 + "    OBJECTID=1, NAME=A, SHAPE=POINT, RuleId_SingleRenderer=1, OverrideId_SingleRenderer=<null>\n"
                 + "    OBJECTID=2, NAME=B, SHAPE=POINT, RuleId_SingleRenderer=1, OverrideId_SingleRenderer=<null>\n", session.Print());
             Assert.Contains("renderer: SimpleRenderer, label '', symbol SimpleLine(esriSLSSolid, width 1, RGB(0,0,0))\n  representations: none\n", session.Print());
+            Assert.StartsWith("SimpleRenderer", session.Layer("Parcels").Renderer.ToString());
             Assert.Empty(session.Messages);
 
             session.Layer("Roads").Visible = true;
             Assert.Null(session.Click("garranexRepDelete"));
 
             Assert.Contains("representations: none\n    OBJECTID=1, NAME=A, SHAPE=POINT\n", session.Print());
-            Assert.Equal("status: 存储图示表达信息...\nstatus: Cities\nstatus: Roads\nstatus: 图示表达信息存储完毕！\ncontents updated\nview refreshed\n", session.Output);
+            Assert.Equal("status: 存储图示表达信息...\nstatus: Cities\nstatus: Roads\nstatus: Parcels\nstatus: 图示表达信息存储完毕！\ncontents updated\nview refreshed\n", session.Output);
 
-            // A dropped class can be stored again.
+            // A renderer of another type is kept; a dropped class can be stored again.
+            IFeatureRenderer kept = session.Layer("Cities").Renderer;
+            Assert.Null(session.Click("garranexRepDB"));
+            Assert.Same(kept, session.Layer("Cities").Renderer);
             session.Layer("Cities").Renderer = new SimpleRendererClass { Label = "城市" };
             Assert.Null(session.Click("garranexRepDB"));
             Assert.Contains("representations: Cities_Rep\n    OBJECTID=1, NAME=A, SHAPE=POINT, RuleId_SingleRenderer=1", session.Print());
@@ -76,6 +80,25 @@ namespace GalvaLin.Tests
             Assert.Contains("POP=5, RuleId_ClassBreaks=1,", map);
             Assert.Contains("POP=20, RuleId_ClassBreaks=2,", map);
             Assert.Contains("POP=60, RuleId_ClassBreaks=<null>,", map);
+        }
+
+        [Fact]
+        public void ClassBreaksOnAValuelessFeatureKeepTheLayersRendererAndEndTheEditSession()
+        {
+            var session = Session.WithLayers("Bad\nNAME,SHAPE,POP\nA,POINT,", "Cities\nNAME,SHAPE,POP\nB,POINT,5");
+            foreach (string layer in new[] { "Bad", "Cities" })
+            {
+                var renderer = new ClassBreaksRendererClass { Field = "POP", BreakCount = 1 };
+                renderer.set_Break(0, 10);
+                renderer.set_Symbol(0, new SimpleLineSymbolClass());
+                session.Layer(layer).Renderer = renderer;
+            }
+
+            Assert.Null(session.Click("garranexRepDB"));
+
+            Assert.Single(session.Messages);
+            Assert.StartsWith("ClassBreaksRenderer", session.Layer("Bad").Renderer.ToString());
+            Assert.Contains("POP=5, RuleId_ClassBreaks=1,", session.Print());
         }
     }
 }

@@ -26,12 +26,15 @@ namespace GalvaLin.Tests
         readonly AddIn addIn;
         readonly List<string> failures = new List<string>();
 
-        /// <summary>Each file is a name and its text, e.g. ("Cities.csv", Fields + "...").</summary>
+        /// <summary>Each file is a name and its text, e.g. ("Cities.csv", Fields + "..."); "shp/Roads.csv" lies in a shapefile folder.</summary>
         public Session(params (string name, string text)[] files)
         {
             Directory.CreateDirectory(Folder);
             foreach (var file in files)
+            {
+                Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(Folder, file.name)));
                 File.WriteAllText(Path.Combine(Folder, file.name), file.text);
+            }
             Map = MapFolder.Open(Folder);
             addIn = new AddIn(AddIn.Folder, new ArcMapApplication(Map));
         }

@@ -75,6 +75,7 @@ namespace GalvaLin.Tests
 
             Assert.Equal(new[] { "所有可见图层中均未发现指定的参数编码字段[NOPE]！" }, session.Messages);
             Assert.StartsWith("SimpleRenderer", Renderer(session, "Roads"));
+            Assert.DoesNotContain("delayed", session.Print());
         }
 
         [Fact]
@@ -108,6 +109,7 @@ namespace GalvaLin.Tests
 
             Assert.Contains("FileNotFoundException", outcome);
             Assert.StartsWith("SimpleRenderer", Renderer(session, "Roads"));
+            Assert.DoesNotContain("delayed", session.Print());
         }
 
         [Fact]
@@ -124,6 +126,21 @@ namespace GalvaLin.Tests
             Assert.StartsWith("SimpleRenderer, label '', symbol SimpleLine", Renderer(session, "Roads"));
             Assert.StartsWith("SimpleRenderer, label '', symbol SimpleFill", Renderer(session, "Lakes"));
             Assert.Empty(session.Messages);
+        }
+
+        [Fact]
+        public void AvlReportsALegendFileItCannotReadAndGoesOn()
+        {
+            var session = Session.WithLayers("Cities\nNAME,SHAPE\nA,POINT", "Roads\nNAME,SHAPE\nC,POLYLINE");
+            string avl = Directory.CreateDirectory(Path.Combine(session.Folder, "avl")).FullName;
+            File.WriteAllText(Path.Combine(avl, "Cities.AVL"), "not a legend\n");
+            File.WriteAllText(Path.Combine(avl, "Roads.AVL"), "/3.2 (ODB.1\n)\n\n(Legend.2\n)\n");
+
+            Assert.Null(session.Click("garranexRepAvl", Session.Ok<DlgRepAvl>(d => d.tbPathAvl.Text = avl)));
+
+            Assert.StartsWith("Not an ArcView ODB file", session.Messages.Single());
+            Assert.Equal("SimpleRenderer, label 'Legend.2', symbol none", Renderer(session, "Roads"));
+            Assert.DoesNotContain("delayed", session.Print());
         }
 
         [Fact]

@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using ArcMapStandIn;
+using ESRI.ArcGIS.Carto;
 using Xunit;
 
 namespace GalvaLin.Tests
@@ -28,11 +29,13 @@ namespace GalvaLin.Tests
         public void ClearEmptyRemovesLayersWithoutFeatures()
         {
             var session = Session.WithLayers("Cities\nNAME,SHAPE\nA,POINT", "Empty\nNAME,SHAPE", "Roads\nNAME,SHAPE");
+            session.Map.AddLayer(new FeatureLayerClass { Name = "Broken" });
 
             Assert.Null(session.Click("garranexLANTEREXClearEmpty"));
 
-            Assert.Equal(1, session.Map.LayerCount);
+            Assert.Equal(2, session.Map.LayerCount);
             Assert.NotNull(session.Layer("Cities"));
+            Assert.NotNull(session.Layer("Broken"));
             Assert.Equal(new[] { "共清理[2]个空图层！" }, session.Messages);
             Assert.Equal("view refreshed\n", session.Output);
         }

@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Runtime.InteropServices;
 using System.Text.RegularExpressions;
 using ESRI.ArcGIS.Display;
 using ESRI.ArcGIS.esriSystem;
@@ -87,9 +88,14 @@ namespace ESRI.ArcGIS.Carto
 
         public void DeleteLayer(ILayer layer) { layers.Remove(layer); }
 
-        public void DelayDrawing(bool delay) { }
+        /// <summary>True between DelayDrawing(true) and DelayDrawing(false): the map is not redrawn.</summary>
+        public bool DrawingDelayed { get; private set; }
 
-        public void DelayEvents(bool delay) { }
+        public bool EventsDelayed { get; private set; }
+
+        public void DelayDrawing(bool delay) { DrawingDelayed = delay; }
+
+        public void DelayEvents(bool delay) { EventsDelayed = delay; }
     }
 
     public class EnumLayer : IEnumLayer
@@ -498,7 +504,10 @@ namespace ESRI.ArcGIS.Carto
         public void ReadObjects(string path)
         {
             objects.Clear();
-            foreach (string line in File.ReadAllLines(path))
+            string[] lines = File.ReadAllLines(path);
+            if (lines.Length == 0 || !lines[0].StartsWith("/"))
+                throw new COMException("Not an ArcView ODB file: " + path);
+            foreach (string line in lines)
             {
                 Match start = Regex.Match(line.Trim(), @"^(/\S+\s+)?\((\w+\.\d+)$");
                 if (start.Success)

@@ -123,16 +123,29 @@ namespace ESRI.ArcGIS.Geodatabase
         object FindExtension(UID extensionClsid);
     }
 
-    /// <summary>A workspace in memory: its feature classes' rows, edit sessions and the representation extension.</summary>
+    /// <summary>
+    /// A workspace in memory: its feature classes' rows, edit sessions and, for a geodatabase, the
+    /// representation extension (a shapefile folder has none).
+    /// </summary>
     public class Workspace : IWorkspace, IFeatureWorkspace, IWorkspaceEdit, IWorkspaceExtensionManager
     {
         const string RepresentationExtension = "{FD05270A-8E0B-4823-9DEE-F149347C32B6}";
 
+        public Workspace(bool geodatabase)
+        {
+            Representations = geodatabase ? new RepresentationWorkspaceExtension() : null;
+        }
+
         internal bool IsBeingEdited { get; private set; }
 
-        internal RepresentationWorkspaceExtension Representations { get; } = new RepresentationWorkspaceExtension();
+        internal RepresentationWorkspaceExtension Representations { get; private set; }
 
-        public void StartEditing(bool withUndoRedo) { IsBeingEdited = true; }
+        public void StartEditing(bool withUndoRedo)
+        {
+            if (IsBeingEdited)
+                throw new COMException("The workspace is already being edited.");
+            IsBeingEdited = true;
+        }
 
         public void StartEditOperation() { }
 

@@ -137,27 +137,29 @@ namespace ArcMapStandIn
 
     /// <summary>
     /// A map folder: each NAME.csv is a layer NAME (first line the field names, a column SHAPE the
-    /// geometry type); NAME.prj names its coordinate system. The folder is the layers' workspace.
+    /// geometry type); NAME.prj names its coordinate system. The folder is the workspace of its
+    /// layers, a geodatabase; each subfolder is a shapefile folder, a workspace without representations.
     /// </summary>
     public static class MapFolder
     {
         public static IMap Open(string folder)
         {
             IMap map = new MapClass();
-            var workspace = new Workspace();
-            foreach (string csv in Directory.GetFiles(folder, "*.csv").OrderBy(f => f, StringComparer.Ordinal))
+            var workspaces = new[] { folder }.Concat(Directory.GetDirectories(folder).OrderBy(f => f, StringComparer.Ordinal))
+                .Select(f => new { folder = f, workspace = new Workspace(f == folder) });
+            foreach (var csv in workspaces.SelectMany(w => Directory.GetFiles(w.folder, "*.csv").OrderBy(f => f, StringComparer.Ordinal).Select(f => new { path = f, w.workspace })))
             {
-                string name = Path.GetFileNameWithoutExtension(csv);
-                string[] lines = File.ReadAllLines(csv, Encoding.UTF8).Where(l => l.Length > 0).ToArray();
+                string name = Path.GetFileNameWithoutExtension(csv.path);
+                string[] lines = File.ReadAllLines(csv.path, Encoding.UTF8).Where(l => l.Length > 0).ToArray();
                 var featureClass = new FeatureClass(name, lines.Take(1).SelectMany(l => l.Split(',')),
-                    lines.Skip(1).Select(l => l.Split(',')), workspace);
+                    lines.Skip(1).Select(l => l.Split(',')), csv.workspace);
                 map.AddLayer(new FeatureLayerClass
                 {
                     Name = name,
                     FeatureClass = featureClass,
                     Renderer = new SimpleRendererClass { Symbol = DefaultSymbol(featureClass.ShapeType) }
                 });
-                string prj = Path.ChangeExtension(csv, ".prj");
+                string prj = Path.ChangeExtension(csv.path, ".prj");
                 if (File.Exists(prj) && map.SpatialReference is UnknownCoordinateSystemClass)
                     map.SpatialReference = CoordinateSystem(File.ReadAllText(prj));
             }
@@ -185,8 +187,9 @@ namespace ArcMapStandIn
         public static string Print(IMap map)
         {
             var text = new StringBuilder();
-            text.AppendFormat("map: coordinate system {0}, reference scale {1}, label engine {2}\n",
-                map.SpatialReference.Name, map.ReferenceScale, map.AnnotationEngine.Name);
+            text.AppendFormat("map: coordinate system {0}, reference scale {1}, label engine {2}{3}{4}\n",
+                map.SpatialReference.Name, map.ReferenceScale, map.AnnotationEngine.Name,
+                ((MapClass)map).DrawingDelayed ? ", drawing delayed" : "", ((MapClass)map).EventsDelayed ? ", events delayed" : "");
             IEnumLayer layers = map.get_Layers(null, true);
             ILayer layer;
             while ((layer = layers.Next()) != null)
@@ -198,9 +201,9 @@ namespace ArcMapStandIn
                     geoLayer.DisplayAnnotation ? "on" : "off", geoLayer.Renderer, geoLayer.AnnotationProperties);
                 var workspace = (IWorkspaceExtensionManager)((IDataset)featureClass).Workspace;
                 var representations = (IRepresentationWorkspaceExtension)workspace.FindExtension(new UIDClass { Value = "{FD05270A-8E0B-4823-9DEE-F149347C32B6}" });
-                IEnumDatasetName names = representations.get_FeatureClassRepresentationNames(featureClass);
                 var found = new List<string>();
-                for (IDatasetName name = names.Next(); name != null; name = names.Next())
+                IEnumDatasetName names = representations == null ? null : representations.get_FeatureClassRepresentationNames(featureClass);
+                for (IDatasetName name = names == null ? null : names.Next(); name != null; name = names.Next())
                     found.Add(name.Name);
                 text.Append((found.Count > 0 ? string.Join(", ", found) : "none") + "\n" + featureClass);
             }
