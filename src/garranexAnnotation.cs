@@ -718,6 +718,7 @@ namespace GalvaLin
                 }
                 pStatusBar.set_Message(0, "完成自动注释");
             }
+            dlg.Dispose();
         }
 
         protected override void OnUpdate()

@@ -70,6 +70,7 @@ namespace GalvaLin
                 }
                 pSB.set_Message(0, "完成样式配置");
             }
+            dlg.Dispose();
         }
 
         /// <summary>
