@@ -138,7 +138,7 @@ namespace ESRI.ArcGIS.Geodatabase
 
         internal bool IsBeingEdited { get; private set; }
 
-        internal RepresentationWorkspaceExtension Representations { get; private set; }
+        internal RepresentationWorkspaceExtension Representations { get; }
 
         public void StartEditing(bool withUndoRedo)
         {

@@ -145,23 +145,25 @@ namespace ArcMapStandIn
         public static IMap Open(string folder)
         {
             IMap map = new MapClass();
-            var workspaces = new[] { folder }.Concat(Directory.GetDirectories(folder).OrderBy(f => f, StringComparer.Ordinal))
-                .Select(f => new { folder = f, workspace = new Workspace(f == folder) });
-            foreach (var csv in workspaces.SelectMany(w => Directory.GetFiles(w.folder, "*.csv").OrderBy(f => f, StringComparer.Ordinal).Select(f => new { path = f, w.workspace })))
+            foreach (string directory in new[] { folder }.Concat(Directory.GetDirectories(folder).OrderBy(f => f, StringComparer.Ordinal)))
             {
-                string name = Path.GetFileNameWithoutExtension(csv.path);
-                string[] lines = File.ReadAllLines(csv.path, Encoding.UTF8).Where(l => l.Length > 0).ToArray();
-                var featureClass = new FeatureClass(name, lines.Take(1).SelectMany(l => l.Split(',')),
-                    lines.Skip(1).Select(l => l.Split(',')), csv.workspace);
-                map.AddLayer(new FeatureLayerClass
+                var workspace = new Workspace(directory == folder);
+                foreach (string csv in Directory.GetFiles(directory, "*.csv").OrderBy(f => f, StringComparer.Ordinal))
                 {
-                    Name = name,
-                    FeatureClass = featureClass,
-                    Renderer = new SimpleRendererClass { Symbol = DefaultSymbol(featureClass.ShapeType) }
-                });
-                string prj = Path.ChangeExtension(csv.path, ".prj");
-                if (File.Exists(prj) && map.SpatialReference is UnknownCoordinateSystemClass)
-                    map.SpatialReference = CoordinateSystem(File.ReadAllText(prj));
+                    string name = Path.GetFileNameWithoutExtension(csv);
+                    string[] lines = File.ReadAllLines(csv, Encoding.UTF8).Where(l => l.Length > 0).ToArray();
+                    var featureClass = new FeatureClass(name, lines.Take(1).SelectMany(l => l.Split(',')),
+                        lines.Skip(1).Select(l => l.Split(',')), workspace);
+                    map.AddLayer(new FeatureLayerClass
+                    {
+                        Name = name,
+                        FeatureClass = featureClass,
+                        Renderer = new SimpleRendererClass { Symbol = DefaultSymbol(featureClass.ShapeType) }
+                    });
+                    string prj = Path.ChangeExtension(csv, ".prj");
+                    if (File.Exists(prj) && map.SpatialReference is UnknownCoordinateSystemClass)
+                        map.SpatialReference = CoordinateSystem(File.ReadAllText(prj));
+                }
             }
             return map;
         }
@@ -187,9 +189,10 @@ namespace ArcMapStandIn
         public static string Print(IMap map)
         {
             var text = new StringBuilder();
+            var mapClass = (MapClass)map;
             text.AppendFormat("map: coordinate system {0}, reference scale {1}, label engine {2}{3}{4}\n",
                 map.SpatialReference.Name, map.ReferenceScale, map.AnnotationEngine.Name,
-                ((MapClass)map).DrawingDelayed ? ", drawing delayed" : "", ((MapClass)map).EventsDelayed ? ", events delayed" : "");
+                mapClass.DrawingDelayed ? ", drawing delayed" : "", mapClass.EventsDelayed ? ", events delayed" : "");
             IEnumLayer layers = map.get_Layers(null, true);
             ILayer layer;
             while ((layer = layers.Next()) != null)
@@ -202,9 +205,12 @@ namespace ArcMapStandIn
                 var workspace = (IWorkspaceExtensionManager)((IDataset)featureClass).Workspace;
                 var representations = (IRepresentationWorkspaceExtension)workspace.FindExtension(new UIDClass { Value = "{FD05270A-8E0B-4823-9DEE-F149347C32B6}" });
                 var found = new List<string>();
-                IEnumDatasetName names = representations == null ? null : representations.get_FeatureClassRepresentationNames(featureClass);
-                for (IDatasetName name = names == null ? null : names.Next(); name != null; name = names.Next())
-                    found.Add(name.Name);
+                if (representations != null)
+                {
+                    IEnumDatasetName names = representations.get_FeatureClassRepresentationNames(featureClass);
+                    for (IDatasetName name = names.Next(); name != null; name = names.Next())
+                        found.Add(name.Name);
+                }
                 text.Append((found.Count > 0 ? string.Join(", ", found) : "none") + "\n" + featureClass);
             }
             return text.ToString();
